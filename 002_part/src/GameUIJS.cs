@@ -104,6 +104,7 @@ public class GameUIJS : MonoBehaviour {
 	
 	void  onClickRestart (pumpkin.events.MouseEvent e){
 	var obj =GameObject.Find("GameData");
+	Application.LoadLevel(Application.loadedLevelName);
 	}
 	
 	public virtual void  addGameUI (){
@@ -139,6 +140,7 @@ public class GameUIJS : MonoBehaviour {
 		
 		resumeBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickResume((pumpkin.events.MouseEvent)ev));
 		quitBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickQuit((pumpkin.events.MouseEvent)ev));
+		restartBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickRestart((pumpkin.events.MouseEvent)ev));
 		
 	}
 	
