@@ -123,6 +123,7 @@ public class GameUITests {
 		Down("pauseBtn");
 		game.SendMessage("Update");
 		Assert.Equal(1, Time.timeScale);
+		AssertPanelShown(false);
 	}
 
 	[Fact]

@@ -56,13 +56,13 @@ public class GameUIJS : MonoBehaviour {
 	
 	/// <summary>
 	/// Pausing reveals the resume, restart, quit and more buttons plus the cover image, which were
-	/// hidden in addGameUI.
+	/// hidden in addGameUI; pressing pause again resumes as the resume button does.
 	/// </summary>
 	public virtual void  onClickPause (pumpkin.events.MouseEvent e){
 	
            bool temp =true;
           if(isPause== temp)
-            isPause=false;
+            onClickResume(e);
           else {
             isPause=true;
 	           unHideMC(resumeBtn);
