@@ -14,6 +14,6 @@ public class FollowAngle : MonoBehaviour
 	void Update () 
     {
         // Copies the target's world rotation each frame, with no smoothing or offset.
-        transform.rotation = Quaternion.Euler(new Vector3(myTarget.rotation.eulerAngles.x, myTarget.rotation.eulerAngles.y, myTarget.rotation.eulerAngles.z));
+        transform.rotation = Quaternion.Euler(myTarget.rotation.eulerAngles);
 	}
 }

@@ -60,8 +60,7 @@ public class GameUIJS : MonoBehaviour {
 	/// </summary>
 	public virtual void  onClickPause (pumpkin.events.MouseEvent e){
 	
-           bool temp =true;
-          if(isPause== temp)
+          if(isPause)
             onClickResume(e);
           else {
             isPause=true;
@@ -103,7 +102,6 @@ public class GameUIJS : MonoBehaviour {
 	}
 	
 	void  onClickRestart (pumpkin.events.MouseEvent e){
-	var obj =GameObject.Find("GameData");
 	Application.LoadLevel(Application.loadedLevelName);
 	}
 	

@@ -1,7 +1,5 @@
 // Stand-in for the Unity engine: only what the scripts and the start under example/ call.
 // Nothing is rendered; the host (example/, the tests) plays the engine's part.
-using System.Collections.Generic;
-
 namespace UnityEngine {
 
 	public struct Vector3 {
@@ -42,21 +40,6 @@ namespace UnityEngine {
 		public void SendMessage(string methodName) {
 			var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
 			GetType().GetMethod(methodName, flags, System.Type.EmptyTypes)?.Invoke(this, null);
-		}
-	}
-
-	public class GameObject {
-		static readonly List<GameObject> made = new List<GameObject>();
-
-		public string name;
-
-		public GameObject(string name) {
-			this.name = name;
-			made.Add(this);
-		}
-
-		public static GameObject Find(string name) {
-			return made.Find(o => o.name == name);
 		}
 	}
 
