@@ -72,7 +72,7 @@ public class GameUIJS : MonoBehaviour {
 	         }
 	}
 	
-	void  onEnterPlayBtn (pumpkin.events.MouseEvent e){
+	void  onEnterBtn (pumpkin.events.MouseEvent e){
 	  pumpkin.display.MovieClip tar =e.currentTarget  as pumpkin.display.MovieClip;
 		 // Hover grows the clip to 1.2; leaving resets it to exactly 1, so any other scale set on
 		 // these clips is lost.
@@ -81,7 +81,7 @@ public class GameUIJS : MonoBehaviour {
 		  
 	}
 	
-	void  onExitPlayBtn (pumpkin.events.MouseEvent e){
+	void  onExitBtn (pumpkin.events.MouseEvent e){
 		  pumpkin.display.MovieClip tar =e.currentTarget  as pumpkin.display.MovieClip;
 		 tar.scaleX = 1;
 		 tar.scaleY = 1;
@@ -142,9 +142,9 @@ public class GameUIJS : MonoBehaviour {
 		
 	}
 	
-	public virtual void  setAddMouseHoverEvent (pumpkin.display.MovieClip e){
-		e.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterPlayBtn((pumpkin.events.MouseEvent)ev));	
-		e.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitPlayBtn((pumpkin.events.MouseEvent)ev));
+	public virtual void  setAddMouseHoverEvent (pumpkin.display.MovieClip tar){
+		tar.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterBtn((pumpkin.events.MouseEvent)ev));	
+		tar.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitBtn((pumpkin.events.MouseEvent)ev));
 	}
 	
 	/// <summary>

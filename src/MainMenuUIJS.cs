@@ -47,13 +47,13 @@ public class MainMenuUIJS : MonoBehaviour {
 	
 	}
 	
-	void onEnterPlayBtn(pumpkin.events.MouseEvent e){
+	void onEnterBtn(pumpkin.events.MouseEvent e){
 		pumpkin.display.MovieClip tar =e.currentTarget as pumpkin.display.MovieClip;
 		 tar.scaleX = 1.2f;
 		 tar.scaleY = 1.2f;
 	}
 	
-	void onExitPlayBtn(pumpkin.events.MouseEvent e){
+	void onExitBtn(pumpkin.events.MouseEvent e){
 		pumpkin.display.MovieClip tar =e.currentTarget as pumpkin.display.MovieClip;
 		 tar.scaleX = 1;
 		 tar.scaleY = 1;
@@ -71,8 +71,8 @@ public class MainMenuUIJS : MonoBehaviour {
 		 // Stops the play button's timeline so it stays on its current frame.
 		 playBtn.stop();
 		 playBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickPlayBtn((pumpkin.events.MouseEvent)ev));
-		 playBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterPlayBtn((pumpkin.events.MouseEvent)ev));		
-	     playBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitPlayBtn((pumpkin.events.MouseEvent)ev));
+		 playBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterBtn((pumpkin.events.MouseEvent)ev));		
+	     playBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitBtn((pumpkin.events.MouseEvent)ev));
 		
 		 backBtn =mainMenu.getChildByName<pumpkin.display.MovieClip>("backBtn");
 		 backBtn.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickBackBtn((pumpkin.events.MouseEvent)ev));
@@ -95,8 +95,8 @@ public class MainMenuUIJS : MonoBehaviour {
 	public virtual void destoryMainMenu(){
 		playBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickPlayBtn((pumpkin.events.MouseEvent)ev));
 		backBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickBackBtn((pumpkin.events.MouseEvent)ev));
-		playBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterPlayBtn((pumpkin.events.MouseEvent)ev));		
-	    playBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitPlayBtn((pumpkin.events.MouseEvent)ev));
+		playBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterBtn((pumpkin.events.MouseEvent)ev));		
+	    playBtn.removeEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitBtn((pumpkin.events.MouseEvent)ev));
 		
 		myStage.removeChild(mainMenu);
 		
@@ -105,13 +105,13 @@ public class MainMenuUIJS : MonoBehaviour {
 		mainMenu = null;
 	}
 	
-	public virtual void  setAddMouseHoverEvent (pumpkin.display.MovieClip e){
-			e.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterPlayBtn((pumpkin.events.MouseEvent)ev));		
-	    	e.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitPlayBtn((pumpkin.events.MouseEvent)ev));
+	public virtual void  setAddMouseHoverEvent (pumpkin.display.MovieClip tar){
+			tar.addEventListener(pumpkin.events.MouseEvent.MOUSE_ENTER, ev => onEnterBtn((pumpkin.events.MouseEvent)ev));		
+	    	tar.addEventListener(pumpkin.events.MouseEvent.MOUSE_LEAVE, ev => onExitBtn((pumpkin.events.MouseEvent)ev));
 	}
 	
-	public virtual void  setAddLvBtnEvent (pumpkin.display.MovieClip e){
-			e.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickLvBtn((pumpkin.events.MouseEvent)ev));
+	public virtual void  setAddLvBtnEvent (pumpkin.display.MovieClip tar){
+			tar.addEventListener(pumpkin.events.MouseEvent.MOUSE_DOWN, ev => onClickLvBtn((pumpkin.events.MouseEvent)ev));
 	}
 	public virtual void  Main (){
 		
